@@ -1,0 +1,5 @@
+public enum LevelTypeEnum
+{
+    normal = 0,
+    delay = 1,
+}

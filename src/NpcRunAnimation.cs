@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NpcRunAnimation : MonoBehaviour {
+	// Use this for initialization
+	void Awake ()
+	{
+        animation["run"].speed = (float)Random.Range(0.8f, 1.3f);
+	}
+}

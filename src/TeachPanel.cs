@@ -1,0 +1,99 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Tutorial hints: each ShowNN turns one lesson object on and hides it again after a fixed time.
+/// </summary>
+public class TeachPanel : MonoBehaviour {
+	
+	public GameObject lesson00;
+	public GameObject lesson01;
+	public GameObject lesson02;
+	public GameObject lesson03;
+	public GameObject lesson04;
+	public GameObject lesson05;
+	public GameObject lesson06;
+	public GameObject lesson07;
+	
+	void Show00() {
+		// Started as a coroutine so the hide happens later without blocking the caller.
+		StartCoroutine(ExecuteShow00());
+	}
+	
+	IEnumerator ExecuteShow00() {
+		lesson00.SetActiveRecursively(true);
+		// Lessons 00, 03, 06 and 07 stay for 2.5 seconds, the others for 0.7.
+		yield return new WaitForSeconds(2.5f);
+		lesson00.SetActiveRecursively(false);
+	}
+	
+	void Show01() {
+		StartCoroutine(ExecuteShow01());
+	}
+	
+	IEnumerator ExecuteShow01() {
+		lesson01.SetActiveRecursively(true);
+		yield return new WaitForSeconds(0.7f);
+		lesson01.SetActiveRecursively(false);
+	}
+	
+	void Show02() {
+		StartCoroutine(ExecuteShow02());
+	}
+	
+	IEnumerator ExecuteShow02() {
+		lesson02.SetActiveRecursively(true);
+		yield return new WaitForSeconds(0.7f);
+		lesson02.SetActiveRecursively(false);
+	}
+	
+	void Show03() {
+		StartCoroutine(ExecuteShow03());
+	}
+	
+	IEnumerator ExecuteShow03() {
+		lesson03.SetActiveRecursively(true);
+		yield return new WaitForSeconds(2.5f);
+		lesson03.SetActiveRecursively(false);
+	}
+	
+	void Show04() {
+		StartCoroutine(ExecuteShow04());
+	}
+	
+	IEnumerator ExecuteShow04() {
+		lesson04.SetActiveRecursively(true);
+		yield return new WaitForSeconds(0.7f);
+		lesson04.SetActiveRecursively(false);
+	}
+	
+	void Show05() {
+		StartCoroutine(ExecuteShow05());
+	}
+	
+	IEnumerator ExecuteShow05() {
+		lesson05.SetActiveRecursively(true);
+		yield return new WaitForSeconds(0.7f);
+		lesson05.SetActiveRecursively(false);
+	}
+	
+	void Show06() {
+		StartCoroutine(ExecuteShow06());
+	}
+	
+	IEnumerator ExecuteShow06() {
+		lesson06.SetActiveRecursively(true);
+		yield return new WaitForSeconds(2.5f);
+		lesson06.SetActiveRecursively(false);
+	}
+	
+	void Show07() {
+		StartCoroutine(ExecuteShow07());
+	}
+	
+	IEnumerator ExecuteShow07() {
+		lesson07.SetActiveRecursively(true);
+		yield return new WaitForSeconds(2.5f);
+		lesson07.SetActiveRecursively(false);
+	}
+}

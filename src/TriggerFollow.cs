@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TriggerFollow : MonoBehaviour {
+
+	void OnTriggerEnter()
+	{
+		smoothfollow.self.setlook();
+	}
+}

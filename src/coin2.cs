@@ -1,0 +1,7 @@
+using UnityEngine;
+public class coin2 : MonoBehaviour {
+    void Awake()
+    {
+        animation["round"].speed = (float)Random.Range(0.4f, 0.8f);
+    }
+}
