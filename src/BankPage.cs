@@ -141,25 +141,25 @@ public class BankPage : MonoBehaviour
 	    //"productDataState = 1, Success"
 	    //"productDataState = -1, Fail"
 		
-		buy.CanBuy();
-		buy.RequestProductData();
+		PurchaseManager.CanBuy();
+		PurchaseManager.RequestProductData();
 		loadingPanel.SetActiveRecursively(true);
 		canBuy = false;
 		while(true)
 		{
-			if(buy.productDataState == 1)
+			if(PurchaseManager.productDataState == 1)
 			{
 				canBuy = true;
 				break;
 			}
-			else if(buy.productDataState == -1)
+			else if(PurchaseManager.productDataState == -1)
 			{
 				break;
 			}
 			yield return 2;
 		}
 		
-		buy.productDataState = 0;
+		PurchaseManager.productDataState = 0;
 		loadingPanel.SetActiveRecursively(false);
 	}
 	
@@ -170,21 +170,21 @@ public class BankPage : MonoBehaviour
 	    //"buyState = 3, Success"
 	    //"buyState = -1, Incomplate"
 		//"buyState = -2, Do nothing
-		buy.BuySomeThing(_id);
+		PurchaseManager.BuySomeThing(_id);
 		loadingPanel.SetActiveRecursively(true);
 		canBuy = false;
-		buy.buyState = 1;
+		PurchaseManager.buyState = 1;
 		buyId = _id;
 	}
 	
 	void Update()
 	{
-		if(buy.buyState == -2)
+		if(PurchaseManager.buyState == -2)
 		{
 			return;
 		}
 		
-		if(buy.buyState == 3)
+		if(PurchaseManager.buyState == 3)
 		{
 			Debug.Log("buy success");
 			switch(buyId)
@@ -219,11 +219,11 @@ public class BankPage : MonoBehaviour
 			UpdateValue();
 		}
 		
-		if(buy.buyState != 1)
+		if(PurchaseManager.buyState != 1)
 		{
 			loadingPanel.SetActiveRecursively(false);
 			canBuy = true;
-			buy.buyState = -2;
+			PurchaseManager.buyState = -2;
 			buyId = -1;
 		}
 	}

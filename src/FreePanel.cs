@@ -27,12 +27,12 @@ public class FreePanel : MonoBehaviour
 	
 	void MoreGame ()
 	{
-		web.self.WatchVideo ();
+		WebManager.self.WatchVideo ();
 	}
 	
 	void MoreCoin ()
 	{
-		web.self.tapjoy ();
+		WebManager.self.ShowTapjoyOffers ();
 	}
 	
 	/// <summary>
@@ -41,21 +41,21 @@ public class FreePanel : MonoBehaviour
 	/// </summary>
 	void OnEnable ()
 	{
-		web.self.ShowAdmob ();
+		WebManager.self.ShowAdmob ();
 		
 		if (PlayerPrefs.HasKey ("UserName")) {
 			registerArea.SetActiveRecursively (false);
 		}	
 		
 		// The more-coins button is hidden when this setting is the string "0".
-		if (web.self.Tapjoy == "0") {
+		if (WebManager.self.Tapjoy == "0") {
 			moreCoinObj.SetActiveRecursively (false);
 		}
 	}
 	
 	void OnDisable ()
 	{
-		web.self.HideAdmob ();
+		WebManager.self.HideAdmob ();
 	}
 	
 	void Return ()

@@ -22,7 +22,7 @@ public class MainPanel : MonoBehaviour
 	
 	void ClickMoreGame ()
 	{
-		web.self.Moregame ();
+		WebManager.self.Moregame ();
 	}
 	
 	/// <summary>

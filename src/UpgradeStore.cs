@@ -203,8 +203,8 @@ public class UpgradeStore : MonoBehaviour {
 	//used to update the content of the store
 	protected void UpdateContent(LevelItem _item, UpgradeItemSet _set) {
 		int curLevel = _item.Level;
-		// Picks the price table by LevelType; items not marked Level use the delay tables.
-		if (_item.LevelType == LevelTypeEnum.Level) {
+		// Picks the price table by LevelType; items not marked normal use the delay tables.
+		if (_item.LevelType == LevelTypeEnum.normal) {
 			_set.UpdateValue(LevelItem.levelCost[curLevel],LevelItem.levelCostType[curLevel],curLevel,_item.Description);
 		} else {
 			_set.UpdateValue(LevelItem.delayCost[curLevel], LevelItem.delayPriceType[curLevel],curLevel,_item.Description);

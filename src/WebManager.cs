@@ -11,6 +11,7 @@ public class WebManager : MonoBehaviour {
 	private string flurry3;
 	private string weburl4;
     public PlayHavenContentRequester contentRequesterGameObject;
+	public string configUrl = "http://203.0.113.10/gameserver/pyramidzombie_android.php";
 
     public string Tapjoy{
 		get{
@@ -70,7 +71,7 @@ public class WebManager : MonoBehaviour {
     
 	IEnumerator Start()
 	{
-		WWW mywww = new WWW("http://203.0.113.10/gameserver/pyramidzombie_android.php");
+		WWW mywww = new WWW(configUrl);
        
 		yield return mywww;
 		if(mywww.error != null)

@@ -103,7 +103,7 @@ public class buttoncontrol : MonoBehaviour
 	int admobnum;
 	int chastboostnum;
 	
-	public web myweb;
+	public WebManager myweb;
 	
 	void Awake() {
 		FlurryAndroid.enableAppCircle("YOUR_INTENT_NAME_FROM_MANIFEST_FILE");
@@ -400,9 +400,9 @@ public class buttoncontrol : MonoBehaviour
 		
 		PersistValues.DeadCount ++;
 		int count = PersistValues.DeadCount;
-		// Every second death recorded here triggers web.self.Chart().
+		// Every second death recorded here triggers WebManager.self.Chart().
 		if (count%2==0) {
-			web.self.Chart();
+			WebManager.self.Chart();
 		}
 
 		Statistics.DeadSpeed(player.self.GetSpeed());
