@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -72,9 +73,14 @@ public class MapManager : MonoBehaviour
 	
 	void Recycle(StreetUtil street)
 	{
-		if(street == null)
-			return;
-		StartCoroutine(street.recycleRoads());
+		if(street != null)
+			StartCoroutine(ExecuteRecycle(street));
+	}
+	
+	IEnumerator ExecuteRecycle(StreetUtil street)
+	{
+		// The junction goes back last, so it isn't handed out again while its roads are in use.
+		yield return StartCoroutine(street.recycleRoads());
 		ObjectPool.self.addObject(street.gameObject);
 	}
 }
