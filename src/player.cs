@@ -845,6 +845,7 @@ public class player : MonoBehaviour
 		ifPlayJumpSound = false;
 		ifSkill3 = false;
 		ifSkill4 = false;
+		iffall = false;
 		modelUtil.SetNormalMaterial();
 		ifsmalldistanceTime = true;
 
