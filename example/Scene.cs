@@ -506,13 +506,13 @@ public static class Scene
 	{
 		GameObject panel = Obj("StatPanel", ui);
 		UserStatSet stat = panel.AddComponent<UserStatSet>();
-		stat.maxCoinLabel = Label("MaxCoin", panel);
-		stat.maxDistanceLabel = Label("MaxDistance", panel);
-		stat.maxScoreLabel = Label("MaxScore", panel);
+		stat.maxCoinLabel = Label("Coin", panel);
+		stat.maxDistanceLabel = Label("Distance", panel);
+		stat.maxScoreLabel = Label("Score", panel);
 		stat.playTimeLabel = Label("PlayTimes", panel);
-		stat.maxCoinPerRunLabel = Label("TotalCoin", panel);
-		stat.maxDisPerRunLabel = Label("TotalDistance", panel);
-		stat.maxScorePerRunLabel = Label("TotalScore", panel);
+		stat.maxCoinPerRunLabel = Label("BestCoin", panel);
+		stat.maxDisPerRunLabel = Label("BestDistance", panel);
+		stat.maxScorePerRunLabel = Label("BestScore", panel);
 		Button("Menu", panel, "main menu", "StatPanel ClickMenu");
 		return panel;
 	}

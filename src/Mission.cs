@@ -40,18 +40,18 @@ public class Mission
 	}
 	
 	/// <summary>
-	/// Each assignment of 1 raises the multiplier again, even if the mission was already complete.
-	/// Callers must check the current value before setting it.
+	/// Only the first assignment of 1 raises the multiplier; setting a complete mission again
+	/// changes nothing.
 	/// </summary>
 	public int Complete {
 		get {
 			return PlayerPrefs.GetInt (id + "complete");
 		}
 		set {
-			PlayerPrefs.SetInt (id + "complete", value);
-			if (value == 1) {
+			if (value == 1 && Complete != 1) {
 				PersistValues.ScoreMultiplier++;
 			}
+			PlayerPrefs.SetInt (id + "complete", value);
 		}
 	}
 	

@@ -122,7 +122,15 @@ public class RoleStore : MonoBehaviour
 
 			PersistValues.mission10030.Complete = 1;
 			PersistValues.mission10031.CurrentProgress += 1;
+			if(PersistValues.mission10031.CurrentProgress == PersistValues.mission10031.Progress)
+			{
+				PersistValues.mission10031.Complete = 1;
+			}
 			PersistValues.mission10032.CurrentProgress += 1;
+			if(PersistValues.mission10032.CurrentProgress == PersistValues.mission10032.Progress)
+			{
+				PersistValues.mission10032.Complete = 1;
+			}
 		}
 		else if(m == MoneyTypeEnum.diamond)
 		{
@@ -141,7 +149,15 @@ public class RoleStore : MonoBehaviour
 
 			PersistValues.mission10030.Complete = 1;
 			PersistValues.mission10031.CurrentProgress += 1;
+			if(PersistValues.mission10031.CurrentProgress == PersistValues.mission10031.Progress)
+			{
+				PersistValues.mission10031.Complete = 1;
+			}
 			PersistValues.mission10032.CurrentProgress += 1;
+			if(PersistValues.mission10032.CurrentProgress == PersistValues.mission10032.Progress)
+			{
+				PersistValues.mission10032.Complete = 1;
+			}
 		}
 		else if(m == MoneyTypeEnum.fragment_20031)
 		{
@@ -160,8 +176,7 @@ public class RoleStore : MonoBehaviour
 			
 			PersistValues.mission10030.Complete = 1;
 			PersistValues.mission10031.CurrentProgress += 1;
-			// Fragment purchases mark missions 10031 and 10032 complete when their progress
-			// reaches the goal; gold and gem purchases only add progress.
+			// Missions 10031 and 10032 are complete when their progress reaches the goal.
 			if(PersistValues.mission10031.CurrentProgress == PersistValues.mission10031.Progress)
 			{
 				PersistValues.mission10031.Complete = 1;

@@ -15,15 +15,15 @@ public class UserStatSet : MonoBehaviour {
 	public UILabel maxScorePerRunLabel;
 	
 	void OnEnable() {
-		maxCoinLabel.text = "Max Coin : "+UserStat.MaxCoin;
-		maxDistanceLabel.text = "Max Distance : "+UserStat.MaxDistance;
-		maxScoreLabel.text = "Max Score : "+UserStat.MaxScore;
+		maxCoinLabel.text = "Total Coin : "+UserStat.MaxCoin;
+		maxDistanceLabel.text = "Total Distance : "+UserStat.MaxDistance;
+		maxScoreLabel.text = "Total Score : "+UserStat.MaxScore;
 		playTimeLabel.text = "Play Times : "+UserStat.GameTime;
 		
-		// The labels say Total, but these read the per-run best values.
-		maxCoinPerRunLabel.text = "Total Coin : "+UserStat.MaxCoinPerRun;
-		maxDisPerRunLabel.text = "Total Distance : "+UserStat.MaxDistancePerRun;
-		maxScorePerRunLabel.text = "Total Score : "+UserStat.MaxScorePerRun;
+		// The per-run values are the best single run.
+		maxCoinPerRunLabel.text = "Max Coin : "+UserStat.MaxCoinPerRun;
+		maxDisPerRunLabel.text = "Max Distance : "+UserStat.MaxDistancePerRun;
+		maxScorePerRunLabel.text = "Max Score : "+UserStat.MaxScorePerRun;
 	}
 	
 	void ClickMenu() {

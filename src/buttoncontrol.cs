@@ -358,7 +358,6 @@ public class buttoncontrol : MonoBehaviour
 	}
 	
 	public void deadReset() {
-		StatResult();
 		smoothfollowScript.setTarget(null);
 		ObjectPool.self.addObject(deadModel);
 		InitGame();
@@ -372,7 +371,6 @@ public class buttoncontrol : MonoBehaviour
 	}
 	
 	public void directDead() {
-		StartCoroutine (ShowFailPanel());
 		npcScript.Disappear();
 		smoothfollowScript.ShakeCamera(1);
 		StartCoroutine(ShowFailPanel());

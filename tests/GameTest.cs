@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -28,6 +29,65 @@ public class GameTest : IDisposable
 		PersistValues.updateMoneyDelegate = null;
 		PurchaseManager.buyState = 0;
 		Host.Start(server.url, prefs);
+	}
+
+	// Saved before the next Start, as a former session would have left it.
+	protected void Prefs(string key, int value)
+	{
+		PlayerPrefs.path = prefs;
+		PlayerPrefs.Reload();
+		PlayerPrefs.SetInt(key, value);
+	}
+
+	// A run past the tutorial, until the runner has control.
+	protected void Run()
+	{
+		Prefs("teach_complete", 1);
+		Start();
+		Host.Tap("buttoncontrol", "TapBegin");
+		Until(() => player.self.transform.position.z > 11);
+	}
+
+	protected static void Until(Func<bool> condition, float seconds = 30)
+	{
+		for (float t = 0; !condition(); t += Host.Step)
+		{
+			Assert.True(t < seconds, "timed out");
+			Engine.Tick(Host.Step);
+		}
+	}
+
+	// A pooled road piece laid on the runner's way at z, bare.
+	protected static GameObject Lay(string name, float z)
+	{
+		GameObject go = ObjectPool.self.getObject(name);
+		go.transform.position = new Vector3(0, 0, z);
+		go.active = true;
+		RoadUtil road = go.GetComponent<RoadUtil>();
+		road.ShowCoin(false);
+		road.ShowSkill(false);
+		road.ShowTreasureBox(false);
+		return go;
+	}
+
+	protected static float Z { get { return player.self.transform.position.z; } }
+
+	// Labels of a panel by their text's start.
+	protected static string Line(string panel, string start)
+	{
+		foreach (UILabel label in Labels(Obj(panel).transform))
+			if (label.text.StartsWith(start))
+				return label.text;
+		return null;
+	}
+
+	static IEnumerable<UILabel> Labels(Transform t)
+	{
+		if (t.gameObject.active && t.GetComponent<UILabel>() != null)
+			yield return t.GetComponent<UILabel>();
+		foreach (Transform child in t)
+			foreach (UILabel label in Labels(child))
+				yield return label;
 	}
 
 	protected static GameObject Obj(string path)
