@@ -65,6 +65,7 @@ public class MainPanel : MonoBehaviour
 		while (ObjectPool.self == null || !ObjectPool.self.IsReady) {			
 			yield return 1;
 		}
+		loadingObj.SetActiveRecursively (false);
 		
 		float factor = 0f;	
 		// The factor rises by about 10 per second, so this step takes roughly 0.1 s. Each frame

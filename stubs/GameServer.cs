@@ -1,6 +1,7 @@
 // Stand-in for the game's web server, on 127.0.0.1: a GET answers the config file (the five
 // comma-separated values WebManager reads); a POST (run or user data) is printed and accepted.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -11,6 +12,7 @@ public class GameServer
 	HttpListener listener = new HttpListener();
 	string configPath;
 	public string url;
+	public List<string> received = new List<string>();
 
 	public GameServer(int port, string configPath)
 	{
@@ -43,8 +45,10 @@ public class GameServer
 		string answer = "ok";
 		if (context.Request.HttpMethod == "POST")
 		{
-			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-			Console.Error.WriteLine("server: " + context.Request.Url.AbsolutePath + " received " + WebUtility.UrlDecode(body));
+			string body = context.Request.Url.AbsolutePath + " received " + WebUtility.UrlDecode(new StreamReader(context.Request.InputStream).ReadToEnd());
+			lock (received)
+				received.Add(body);
+			Console.Error.WriteLine("server: " + body);
 		}
 		else
 		{

@@ -28,6 +28,7 @@ public class GameTest : IDisposable
 		player.magnet = true;
 		PersistValues.updateMoneyDelegate = null;
 		PurchaseManager.buyState = 0;
+		store.tapjoy = null;
 		Host.Start(server.url, prefs);
 	}
 
@@ -53,6 +54,17 @@ public class GameTest : IDisposable
 		for (float t = 0; !condition(); t += Host.Step)
 		{
 			Assert.True(t < seconds, "timed out");
+			Engine.Tick(Host.Step);
+		}
+	}
+
+	// Frames with the web's time to answer.
+	protected static void UntilAnswered(Func<bool> condition)
+	{
+		for (int i = 0; !condition(); i++)
+		{
+			Assert.True(i < 500, "no answer");
+			System.Threading.Thread.Sleep(10);
 			Engine.Tick(Host.Step);
 		}
 	}

@@ -17,5 +17,42 @@ public class StartTest : GameTest
 		Assert.Equal(1, PersistValues.ScoreMultiplier);
 		Assert.True(Shown("MainPanel/Play"));
 		Assert.True(player.self.menuAudio.isPlaying);
+		Assert.True(Shown("MainPanel/Loading"));
+		Until(() => ObjectPool.self.IsReady);
+		Host.Wait(0.1f);
+		Assert.False(Shown("MainPanel/Loading"));
+	}
+
+	[Fact]
+	public void ConfigIsFetchedAndDataSubmittedOnce()
+	{
+		Prefs("sesstionTime", 1);
+		PlayerPrefs.SetString("UserName", "ann");
+		PlayerPrefs.SetString("Email", "ann@example.com");
+		int before = server.received.Count;
+		Start();
+		UntilAnswered(() => store.tapjoy != null && PersistValues.isRunDataSubmitToday() && PersistValues.isUserDataSubmit());
+		Assert.Equal("1", WebManager.self.Tapjoy);
+		Assert.Contains(server.received.GetRange(before, server.received.Count - before), r => r.StartsWith("/user_data.php") && r.Contains("name=ann"));
+
+		Start();
+		UntilAnswered(() => store.tapjoy != null);
+		Host.Wait(0.5f);
+		Assert.Equal(before + 2, server.received.Count);
+	}
+
+	[Fact]
+	public void SecondStartKeepsProgressAndDefaults()
+	{
+		Prefs("item_gold", 2000);
+		Start();
+		Host.Tap("MainPanel", "ShowStore");
+		Host.Tap("Powerups", "buy20002");
+		Start();
+		Assert.Equal(1, PersistValues.item20002.Count);
+		Assert.Equal(500, PersistValues.getGold());
+		Assert.Equal(1500f, PersistValues.item20002.Price);
+		Host.Tap("MainPanel", "ShowStore");
+		Assert.Equal("1", Text("Powerups/Item20002/Count"));
 	}
 }
