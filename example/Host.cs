@@ -89,7 +89,7 @@ public static class Host
 			if (sprite != null)
 				items.Add("[" + sprite.spriteName + (Scene.buttons.TryGetValue(t.gameObject, out message) ? ": tap " + message : "") + "]");
 			if (slider != null)
-				items.Add(t.name + " " + slider.sliderValue);
+				items.Add(t.name + " " + slider.sliderValue + (slider.numberOfSteps > 0 ? "/" + slider.numberOfSteps : ""));
 		}
 		foreach (Transform child in t)
 			Collect(child, items);

@@ -490,7 +490,7 @@ public static class Scene
 	{
 		GameObject panel = Obj("MissionPanel", ui);
 		MissionStat stat = panel.AddComponent<MissionStat>();
-		foreach (System.Reflection.FieldInfo f in typeof(MissionStat).GetFields())
+		foreach (System.Reflection.FieldInfo f in typeof(MissionStat).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
 		{
 			MissionSet row = Obj(f.Name, panel).AddComponent<MissionSet>();
 			row.missionLabel = Label("Text", row.gameObject);
