@@ -130,13 +130,13 @@ public static class Scene
 		bc.failPanel = Fail();
 		bc.revivePanel = Revive();
 		bc.teachPanel = Teach();
+		bc.boxPanel = Box();
 		GameObject storePanel = Store(bc);
 		bc.storePanel = storePanel;
 		bc.bankPanel = Find(storePanel, "BankPage");
 		bc.missionPanel = Missions();
 		bc.statPanel = Stats();
 		bc.freePanel = Free();
-		bc.boxPanel = Box();
 		Dialogs(bc);
 		foreach (Transform panel in ui.transform)
 			if (panel.name != "MainPanel" && panel.name != "Dialogs")
@@ -393,6 +393,7 @@ public static class Scene
 
 		store.storePage = Obj("StorePage", panel);
 		PowerupStore powerups = Obj("Powerups", store.storePage).AddComponent<PowerupStore>();
+		powerups.boxPanel = bc.boxPanel;
 		powerups.countLabel20001 = PowerupRow(powerups, "20001", out powerups.priceLabel20001, out powerups.desLabel20001);
 		powerups.countLabel20002 = PowerupRow(powerups, "20002", out powerups.priceLabel20002, out powerups.desLabel20002);
 		powerups.countLabel20004 = PowerupRow(powerups, "20004", out powerups.priceLabel20004, out powerups.desLabel20004);

@@ -164,7 +164,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value)
 		{
 			if (!Engine.Message(this, methodName, value))
+			{
+				Engine.errors++;
 				Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
+			}
 		}
 
 		public static GameObject Find(string name)

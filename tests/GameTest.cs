@@ -13,6 +13,7 @@ public class GameTest : IDisposable
 {
 	protected static GameServer server = new GameServer(0, Path.Combine(AppContext.BaseDirectory, "server-config.txt"));
 	protected string prefs = Path.GetTempFileName();
+	bool started;
 
 	public GameTest()
 	{
@@ -22,14 +23,17 @@ public class GameTest : IDisposable
 	}
 
 	// A new start of the app: statics are fresh, PlayerPrefs come from the file.
-	protected void Start()
+	protected void Start(string serverUrl = null)
 	{
+		if (started)
+			Assert.Equal(0, Engine.errors);
+		started = true;
 		player.isStart = true;
 		player.magnet = true;
 		PersistValues.updateMoneyDelegate = null;
 		PurchaseManager.buyState = 0;
 		store.tapjoy = null;
-		Host.Start(server.url, prefs);
+		Host.Start(serverUrl ?? server.url, prefs);
 	}
 
 	// Saved before the next Start, as a former session would have left it.

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -18,5 +19,52 @@ public class ScreensTest : GameTest
 		Assert.Equal("Total Coin : 120", Line("StatPanel", "Total Coin"));
 		Assert.Equal("Max Coin : 30", Line("StatPanel", "Max Coin"));
 		Assert.Equal("Play Times : 1", Line("StatPanel", "Play Times"));
+	}
+
+	[Fact]
+	public void MissionsShowTextProgressAndCompletion()
+	{
+		Start();
+		PersistValues.mission10001.Complete = 1;
+		PersistValues.mission10029.CurrentProgress = 2;
+		Host.Tap("buttoncontrol", "ShowMission");
+		Assert.Equal("Ran 260 meters", Text("MissionPanel/mission10001/Text"));
+		Assert.True(Shown("MissionPanel/mission10001/Complete"));
+		Assert.False(Shown("MissionPanel/mission10001/Progress"));
+		Assert.False(Shown("MissionPanel/mission10002/Complete"));
+		UISlider slider = Obj("MissionPanel/mission10029/Progress").GetComponent<UISlider>();
+		Assert.Equal(2f, slider.sliderValue);
+		Assert.Equal(4, slider.numberOfSteps);
+		Host.Tap("MissionPanel", "MainMenu");
+		Assert.True(Shown("MainPanel/Play"));
+	}
+
+	[Fact]
+	public void FreeCoinsShowsTheAdWhileOpenAndTheOffersByTheServerFlag()
+	{
+		Start();
+		UntilAnswered(() => store.tapjoy != null);
+		Host.Tap("buttoncontrol", "ShowFreePanel");
+		Assert.Contains("AdMobAndroid.createBanner phone320x50 topCenter", Engine.log);
+		Assert.True(Shown("FreePanel/MoreCoins"));
+		Assert.True(Shown("FreePanel/Register"));
+		Host.Tap("FreePanel", "MoreCoin");
+		Assert.Contains("TapjoyAndroid.showOffers", Engine.log);
+		Host.Tap("FreePanel", "MoreGame");
+		Host.Tap("FreePanel", "Return");
+		Assert.Contains("AdMobAndroid.destroyBanner", Engine.log);
+		Assert.False(Shown("FreePanel"));
+
+		string config = Path.GetTempFileName();
+		File.WriteAllText(config, "1,0,1,1,http://127.0.0.1/");
+		GameServer noOffers = new GameServer(0, config);
+		Prefs("UserName", 1);
+		Start(noOffers.url);
+		UntilAnswered(() => store.tapjoy != null);
+		Host.Tap("buttoncontrol", "ShowFreePanel");
+		Assert.False(Shown("FreePanel/MoreCoins"));
+		Assert.False(Shown("FreePanel/Register"));
+		noOffers.Stop();
+		File.Delete(config);
 	}
 }
