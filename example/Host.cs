@@ -66,6 +66,7 @@ public static class Host
 		StringBuilder sb = new StringBuilder();
 		Transform runner = player.self.transform;
 		sb.AppendFormat("t {0:F1}s  runner {1} heading {2:F0}  speed {3:F1}  level {4}  chaser {5}\n", Time.time, runner.position, runner.eulerAngles.y, player.self.GetSpeed(), MapManager.self.CurLevel, GameObject.Find("Monster") != null || GameObject.Find("Humans") != null ? "shown" : "hidden");
+		sb.Append("ahead:" + Ahead(runner) + "\n");
 		foreach (Transform panel in Scene.ui.transform)
 		{
 			List<string> items = new List<string>();
@@ -74,6 +75,23 @@ public static class Host
 				sb.Append(panel.name + ": " + string.Join(" | ", items) + "\n");
 		}
 		return sb.ToString();
+	}
+
+	// The world as the runner would see it: what is on his lane within 30, nearest first.
+	static string Ahead(Transform runner)
+	{
+		SortedList<float, string> seen = new SortedList<float, string>();
+		foreach (GameObject go in Engine.objects)
+		{
+			Collider c = go.GetComponent<Collider>();
+			if (!go.active || c == null || !c.enabled || !c.isTrigger || go.transform.position.y < -20 || (go.layer == 0 && go.tag != "treasure box"))
+				continue;
+			Vector3 d = go.transform.position - runner.position;
+			float ahead = Vector3.Dot(d, runner.forward);
+			if (ahead > 0 && ahead < 30 && Mathf.Abs(Vector3.Dot(d, runner.right)) < 4 && !seen.ContainsKey(ahead))
+				seen.Add(ahead, (go.layer == 14 ? "junction" : go.layer == 29 ? "control" : go.layer >= 20 && go.layer <= 27 ? "lesson" : go.name) + " " + ahead.ToString("F0"));
+		}
+		return seen.Count == 0 ? " clear" : " " + string.Join(", ", seen.Values);
 	}
 
 	static void Collect(Transform t, List<string> items)
