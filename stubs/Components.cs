@@ -62,8 +62,6 @@ namespace UnityEngine
 				value.children.Add(this);
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index)
 		{
 			return children[index];

@@ -80,7 +80,7 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			if (path == null)
 				return;

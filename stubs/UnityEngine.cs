@@ -214,15 +214,6 @@ namespace UnityEngine
 			return gameObject.CompareTag(tag);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			gameObject.SendMessage(methodName, null);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObject.SendMessage(methodName, value);
-		}
 	}
 
 	public class Behaviour : Component
