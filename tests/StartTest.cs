@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,16 +31,18 @@ public class StartTest : GameTest
 		Prefs("sesstionTime", 1);
 		PlayerPrefs.SetString("UserName", "ann");
 		PlayerPrefs.SetString("Email", "ann@example.com");
-		int before = server.received.Count;
-		Start();
+		GameServer own = new GameServer(0, Path.Combine(AppContext.BaseDirectory, "server-config.txt"));
+		Start(own.url);
 		UntilAnswered(() => store.tapjoy != null && PersistValues.isRunDataSubmitToday() && PersistValues.isUserDataSubmit());
 		Assert.Equal("1", WebManager.self.Tapjoy);
-		Assert.Contains(server.received.GetRange(before, server.received.Count - before), r => r.StartsWith("/user_data.php") && r.Contains("name=ann"));
+		Assert.Contains(own.received, r => r.StartsWith("/run_data.php") && r.Contains("TotalSession=0"));
+		Assert.Contains(own.received, r => r.StartsWith("/user_data.php") && r.Contains("name=ann"));
 
-		Start();
+		Start(own.url);
 		UntilAnswered(() => store.tapjoy != null);
 		Host.Wait(0.5f);
-		Assert.Equal(before + 2, server.received.Count);
+		Assert.Equal(2, own.received.Count);
+		own.Stop();
 	}
 
 	[Fact]
