@@ -22,7 +22,7 @@ public class GameTest : IDisposable
 		UnityEngine.Random.seed = 7;
 	}
 
-	// A new start of the app: statics are fresh, PlayerPrefs come from the file.
+	// A new start of the app: the statics that outlive a scene are set back, PlayerPrefs come from the file.
 	protected void Start(string serverUrl = null)
 	{
 		if (started)
