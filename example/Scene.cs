@@ -215,7 +215,7 @@ public static class Scene
 		Trigger(Obj("exit2", go, 4, 0, 10), 0, 1, 4, 6).gameObject.tag = "end";
 		GameObject edge = Obj("edge", go, 0, 0, 16);
 		Trigger(edge, 28, 10, 2, 2);
-		Obj("life_zuo", edge, -3, 0, -6, -90);
+		Obj("life_zuo", edge, -4, 0, -6, -90);
 		return go;
 	}
 
