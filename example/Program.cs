@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Threading;
 
 public static class Program
 {
@@ -22,7 +21,6 @@ public static class Program
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		GameServer server = new GameServer(port, Path.Combine(AppContext.BaseDirectory, "server-config.txt"));
 		Host.Start(server.url, prefs);
-		Thread.Sleep(300);
 		Host.Wait(1);
 		Console.Write(Host.Screen());
 		string line;
