@@ -51,6 +51,7 @@ public class PurchaseManager : MonoBehaviour {
     public static void RequestProductData()
     {
         Debug.Log("begin RequestProductData");
+        store.requestProductData(productIdentifiers);
     }
 
     //事件回调
@@ -112,6 +113,12 @@ public class PurchaseManager : MonoBehaviour {
         buyState = 2;
     }
 
+    private void productListReceived(string products)
+    {
+        Debug.Log("productListReceived");
+        productDataState = 1;
+    }
+
     private void productListRequestFailed(string error)
     {
         Debug.Log("productListRequestFailed!!!!!!!jordan");
@@ -120,6 +127,7 @@ public class PurchaseManager : MonoBehaviour {
 
     public static void BuySomeThing(int id)
     {
+        store.purchaseProduct(productIdentifiers[id - 1]);
     }
     
     void buyOne()

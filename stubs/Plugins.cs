@@ -1,5 +1,5 @@
 // Stand-ins for the ad, analytics and billing plug-ins: they log what they are asked and do
-// nothing else. The billing bridge answers unpaid.
+// nothing else. The billing bridge lists its products and answers every purchase unpaid.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -58,12 +58,41 @@ public class PlayHavenContentRequester : MonoBehaviour
 {
 }
 
-// The billing bridge: no purchase is ever paid here; the result stays -1 (nothing to report)
-// unless a caller sets it.
+// The billing bridge: it lists the products it is asked for, and a frame after a purchase its
+// result is 0 (unpaid); -1 is nothing to report. Only a caller's setResult(1) pays.
 public class store : MonoBehaviour
 {
 	public static string tapjoy;
+	static store self;
 	int result = -1;
+	bool buying;
+
+	void Awake()
+	{
+		self = this;
+	}
+
+	// The list goes back to the object of the bridge, as the plug-in's messages do.
+	public static void requestProductData(string[] products)
+	{
+		Debug.Log("store.requestProductData " + string.Join(",", products));
+		self.gameObject.SendMessage("productListReceived", string.Join(",", products));
+	}
+
+	public static void purchaseProduct(string product)
+	{
+		Debug.Log("store.purchaseProduct " + product);
+		self.buying = true;
+	}
+
+	void Update()
+	{
+		if (buying)
+		{
+			buying = false;
+			result = 0;
+		}
+	}
 
 	public int getResult()
 	{

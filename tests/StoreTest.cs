@@ -108,14 +108,18 @@ public class StoreTest : GameTest
 	{
 		OpenStore(0, 0);
 		Host.Tap("StorePanel", "BankPage");
+		Host.Tap("BankPage", "ExitBankPanel");
+		Host.Tap("StorePanel", "BankPage");
+		Assert.False(Shown("StorePanel/BankPage/Waiting"));
 		Assert.Equal("4,000", Text("StorePanel/BankPage/Pack20019/Amount"));
 		Assert.Equal("$0.99", Text("StorePanel/BankPage/Pack20019/Price"));
 		Host.Tap("BankPage", "Buy20019");
 		Assert.True(Shown("StorePanel/BankPage/Waiting"));
-		Host.Wait(2);
+		Host.Wait(0.1f);
+		Assert.False(Shown("StorePanel/BankPage/Waiting"));
 		Assert.Equal(0, PersistValues.getGold());
-		Assert.True(Shown("StorePanel/BankPage/Waiting"));
 
+		Host.Tap("BankPage", "Buy20019");
 		Obj("PurchaseManager").GetComponent<store>().setResult(1);
 		Host.Wait(0.1f);
 		Assert.Equal(4000, PersistValues.getGold());
