@@ -26,19 +26,30 @@ public static class Host
 			Engine.Tick(Step);
 	}
 
-	// What an NGUI button does: its message to its target.
+	// What an NGUI button does: its message to its target, when the button is on the screen.
 	public static void Tap(string objectName, string message)
 	{
-		foreach (GameObject go in Engine.objects)
+		foreach (KeyValuePair<GameObject, string> button in Scene.buttons)
 		{
-			if (go.name == objectName)
+			if (button.Value != objectName + " " + message || !OnScreen(button.Key))
+				continue;
+			foreach (GameObject go in Engine.objects)
 			{
-				go.SendMessage(message);
-				Engine.Tick(Step);
-				return;
+				if (go.name == objectName)
+				{
+					go.SendMessage(message);
+					Engine.Tick(Step);
+					return;
+				}
 			}
 		}
-		throw new ArgumentException("no object " + objectName);
+		throw new ArgumentException("no button " + objectName + " " + message + " on the screen");
+	}
+
+	// NGUI takes a tap on a shown button whose collider is on.
+	static bool OnScreen(GameObject button)
+	{
+		return button.active && button.GetComponent<Collider>().enabled;
 	}
 
 	// A finger down, moved 100 pixels over a frame, and up.
@@ -105,7 +116,7 @@ public static class Host
 			if (label != null && label.text != "")
 				items.Add(t.name + " " + label.text);
 			if (sprite != null)
-				items.Add("[" + sprite.spriteName + (Scene.buttons.TryGetValue(t.gameObject, out message) ? ": tap " + message : "") + "]");
+				items.Add("[" + sprite.spriteName + (Scene.buttons.TryGetValue(t.gameObject, out message) && OnScreen(t.gameObject) ? ": tap " + message : "") + "]");
 			if (slider != null)
 				items.Add(t.name + " " + slider.sliderValue + (slider.numberOfSteps > 0 ? "/" + slider.numberOfSteps : ""));
 		}

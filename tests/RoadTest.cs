@@ -58,7 +58,8 @@ public class RoadTest : GameTest
 		Assert.False(util.coinSkill.active || util.magnetSkill.active || util.accelerationSkill.active || util.invincibleSkill.active);
 
 		PersistValues.item20010.Level = 5;
-		Host.Tap("buttoncontrol", "ShowMainMenu");
+		Host.Tap("MainPanel", "ShowStore");
+		Host.Tap("StorePanel", "mainMenu");
 		Assert.True(Control.CoinProbability > 100);
 	}
 

@@ -67,8 +67,7 @@ public class StoreTest : GameTest
 		Assert.Equal(1, PersistValues.mission10028.Complete);
 		Assert.Equal(1, PersistValues.mission10029.CurrentProgress);
 		Assert.Equal("complete", Obj("Upgrades/Upgrade20010/Buy").GetComponent<UISprite>().spriteName);
-		Host.Tap("Upgrades", "upgrade20010");
-		Assert.Equal(5, PersistValues.getDiamond());
+		Assert.Throws<System.ArgumentException>(() => Host.Tap("Upgrades", "upgrade20010"));
 
 		Host.Tap("Upgrades", "upgrade20033");
 		Assert.Equal(8400 - 250, PersistValues.getGold());
@@ -109,6 +108,7 @@ public class StoreTest : GameTest
 		OpenStore(0, 0);
 		Host.Tap("StorePanel", "BankPage");
 		Host.Tap("BankPage", "ExitBankPanel");
+		Host.Tap("StorePanel", "StorePage");
 		Host.Tap("StorePanel", "BankPage");
 		Assert.False(Shown("StorePanel/BankPage/Waiting"));
 		Assert.Equal("4,000", Text("StorePanel/BankPage/Pack20019/Amount"));
