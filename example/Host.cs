@@ -65,6 +65,17 @@ public static class Host
 		Engine.Tick(Step);
 	}
 
+	// Typed into the open keyboard, then Done.
+	public static void Type(string text)
+	{
+		if (TouchScreenKeyboard.current == null)
+			throw new ArgumentException("no keyboard open");
+		TouchScreenKeyboard.current.text = text;
+		TouchScreenKeyboard.current.done = true;
+		TouchScreenKeyboard.current = null;
+		Engine.Tick(Step);
+	}
+
 	// The phone tilted sideways: positive steers right.
 	public static void Tilt(float x)
 	{
@@ -78,6 +89,8 @@ public static class Host
 		Transform runner = player.self.transform;
 		sb.AppendFormat("t {0:F1}s  runner {1} heading {2:F0}  speed {3:F1}  level {4}  chaser {5}\n", Time.time, runner.position, runner.eulerAngles.y, player.self.GetSpeed(), MapManager.self.CurLevel, GameObject.Find("Monster") != null || GameObject.Find("Humans") != null ? "shown" : "hidden");
 		sb.Append("ahead:" + Ahead(runner) + "\n");
+		if (TouchScreenKeyboard.current != null)
+			sb.Append("keyboard: open\n");
 		foreach (Transform panel in Scene.ui.transform)
 		{
 			List<string> items = new List<string>();

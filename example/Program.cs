@@ -40,10 +40,12 @@ public static class Program
 					Host.Swipe(w[1]);
 				else if (w[0] == "tilt" && w.Length == 2)
 					Host.Tilt(float.Parse(w[1], CultureInfo.InvariantCulture));
+				else if (w[0] == "type" && w.Length > 1)
+					Host.Type(line.Trim().Substring(5).Trim());
 				else if (w[0] == "wait" && w.Length == 2)
 					Host.Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
 				else if (w[0] != "show")
-					Console.WriteLine("commands: tap OBJECT MESSAGE | swipe up|down|left|right | tilt X | wait SECONDS | show | quit");
+					Console.WriteLine("commands: tap OBJECT MESSAGE | swipe up|down|left|right | tilt X | type TEXT | wait SECONDS | show | quit");
 			}
 			catch (ArgumentException e)
 			{

@@ -14,15 +14,28 @@ public class FreePanel : MonoBehaviour
 		if (PlayerPrefs.HasKey ("UserName")) {
 			return;
 		}
+		StartCoroutine (WaitForState ());
 	}
 	
 	/// <summary>
-	/// Yields once and then ends.
+	/// Asks the name and then the email on the on-screen keyboard, a frame at a time until each is
+	/// done, then keeps them and sends them once.
 	/// </summary>
 	System.Collections.IEnumerator WaitForState ()
 	{
-		yield return 1;
-		
+		TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open ("");
+		while (!keyboard.done) {
+			yield return 1;
+		}
+		string userName = keyboard.text;
+		keyboard = TouchScreenKeyboard.Open ("");
+		while (!keyboard.done) {
+			yield return 1;
+		}
+		PlayerPrefs.SetString ("UserName", userName);
+		PlayerPrefs.SetString ("Email", keyboard.text);
+		registerArea.SetActiveRecursively (false);
+		SubmitData.self.SubmitUserData ();
 	}
 	
 	void MoreGame ()

@@ -27,6 +27,21 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return !mouseHeld && mouseWasHeld; }
 	}
 
+	// The on-screen keyboard: the host types into the open one (current) and presses Done.
+	public class TouchScreenKeyboard
+	{
+		public static TouchScreenKeyboard current;
+		public string text;
+		public bool done;
+
+		public static TouchScreenKeyboard Open(string text)
+		{
+			current = new TouchScreenKeyboard();
+			current.text = text;
+			return current;
+		}
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message)

@@ -67,4 +67,26 @@ public class ScreensTest : GameTest
 		noOffers.Stop();
 		File.Delete(config);
 	}
+
+	[Fact]
+	public void RegisterAsksNameAndEmailAndSendsThemOnce()
+	{
+		GameServer own = new GameServer(0, Path.Combine(System.AppContext.BaseDirectory, "server-config.txt"));
+		Start(own.url);
+		Host.Tap("buttoncontrol", "ShowFreePanel");
+		Host.Tap("FreePanel", "Register");
+		Host.Type("Ann");
+		Host.Type("ann@example.org");
+		UntilAnswered(() => PersistValues.isUserDataSubmit());
+		Assert.False(Shown("FreePanel/Register"));
+		Host.Tap("FreePanel", "Return");
+		Host.Tap("buttoncontrol", "ShowFreePanel");
+		Assert.False(Shown("FreePanel/Register"));
+		Obj("FreePanel").SendMessage("Register");
+		Assert.Null(TouchScreenKeyboard.current);
+		Host.Wait(0.5f);
+		Assert.Single(own.received, r => r.StartsWith("/user_data.php"));
+		Assert.Contains(own.received, r => r.EndsWith("name=Ann&email=ann@example.org"));
+		own.Stop();
+	}
 }
