@@ -2,6 +2,7 @@
 // swipes and tilts into input, and reads the screen.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -29,21 +30,18 @@ public static class Host
 	// What an NGUI button does: its message to its target, when the button is on the screen.
 	public static void Tap(string objectName, string message)
 	{
-		foreach (KeyValuePair<GameObject, string> button in Scene.buttons)
+		if (!Scene.buttons.Any(b => b.Value == objectName + " " + message && OnScreen(b.Key)))
+			throw new ArgumentException("no button " + objectName + " " + message + " on the screen");
+		foreach (GameObject go in Engine.objects)
 		{
-			if (button.Value != objectName + " " + message || !OnScreen(button.Key))
-				continue;
-			foreach (GameObject go in Engine.objects)
+			if (go.name == objectName)
 			{
-				if (go.name == objectName)
-				{
-					go.SendMessage(message);
-					Engine.Tick(Step);
-					return;
-				}
+				go.SendMessage(message);
+				Engine.Tick(Step);
+				return;
 			}
 		}
-		throw new ArgumentException("no button " + objectName + " " + message + " on the screen");
+		throw new ArgumentException("no object " + objectName);
 	}
 
 	// NGUI takes a tap on a shown button whose collider is on.
