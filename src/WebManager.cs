@@ -121,7 +121,7 @@ public class WebManager : MonoBehaviour {
 
     public void WatchVideo()
     {
-
+        TapjoyAndroid.showVideo(buttoncontrol.self.gameObject.name, "WatchVideoFinish");
 	}
 
 

@@ -1,5 +1,6 @@
 // Stand-ins for the ad, analytics and billing plug-ins: they log what they are asked and do
-// nothing else. The billing bridge lists its products and answers every purchase unpaid.
+// nothing else. A video ends at once and sends the message it was given; the billing bridge
+// lists its products and answers every purchase unpaid.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,6 +28,13 @@ public static class TapjoyAndroid
 	public static void init(string appId, string secretKey, bool debug) { Debug.Log("TapjoyAndroid.init"); }
 	public static void getTapPoints() { Debug.Log("TapjoyAndroid.getTapPoints"); }
 	public static void showOffers() { Debug.Log("TapjoyAndroid.showOffers"); }
+
+	// No video plays here: it ends at once, and its end goes to the named object as a message.
+	public static void showVideo(string objectName, string message)
+	{
+		Debug.Log("TapjoyAndroid.showVideo " + objectName + " " + message);
+		GameObject.Find(objectName).SendMessage(message);
+	}
 }
 
 public enum AdMobAndroidAd

@@ -40,6 +40,16 @@ public class ScreensTest : GameTest
 	}
 
 	[Fact]
+	public void EachVideoWatchedCredits2000Gold()
+	{
+		Start();
+		Host.Tap("buttoncontrol", "ShowFreePanel");
+		Host.Tap("FreePanel", "MoreGame");
+		Host.Tap("FreePanel", "MoreGame");
+		Assert.Equal(4000, PersistValues.getGold());
+	}
+
+	[Fact]
 	public void FreeCoinsShowsTheAdWhileOpenAndTheOffersByTheServerFlag()
 	{
 		Start();
