@@ -17,7 +17,7 @@ public class SubmitData : MonoBehaviour
 	}
 	
 	//=========================    R  U  N    =========================
-	public string runDataURL = "http://203.0.113.10/zombiechasing_data.php";
+	public string runDataURL = "https://203.0.113.10/zombiechasing_data.php";
 	
 	public void SubmitRunData()
 	{
@@ -54,7 +54,7 @@ public class SubmitData : MonoBehaviour
 	}
 	
 	//=========================    U  S  E  R    =========================
-	public string userDataURL = "http://203.0.113.10/zombiechasing_email.php";
+	public string userDataURL = "https://203.0.113.10/zombiechasing_email.php";
 	
 	public void SubmitUserData()
 	{

@@ -22,7 +22,9 @@ public class WebManager : MonoBehaviour {
     string II;
     void OnGUI()
     {
+#if UNITY_EDITOR
         GUI.Label(new Rect(10,10,320, 480), II);
+#endif
     }
 	void Awake()
     {

@@ -191,13 +191,6 @@ namespace UnityEngine
 		public bool isDone { get { return task.IsCompleted; } }
 	}
 
-	public static class GUI
-	{
-		public static void Label(Rect position, string text)
-		{
-		}
-	}
-
 	public class RequireComponent : Attribute
 	{
 		public RequireComponent(Type type)
