@@ -327,7 +327,7 @@ public class buttoncontrol : MonoBehaviour
 				revivePanel.SetActiveRecursively(true);
 				reviveCount ++;	
 			} else {
-				StartCoroutine (ShowFailPanel());
+				deadReset();
 			}
 		} else {
 			PersistValues.LifeNum--;
@@ -396,14 +396,11 @@ public class buttoncontrol : MonoBehaviour
 		
 		canPause = false;
 		
-		PersistValues.DeadCount ++;
 		int count = PersistValues.DeadCount;
-		// Every second death recorded here triggers WebManager.self.Chart().
+		// Every second death triggers WebManager.self.Chart().
 		if (count%2==0) {
 			WebManager.self.Chart();
 		}
-
-		Statistics.DeadSpeed(player.self.GetSpeed());
 		
 		runPanel.SetActiveRecursively(false);
 		failPanel.SetActiveRecursively(true);
@@ -424,9 +421,7 @@ public class buttoncontrol : MonoBehaviour
 		UserStat.MaxCoin += curCoin;
 		UserStat.MaxCoinPerRun = curCoin;
 		
-		// Multiplies the stored run score in place, so calling this again for the same run
-		// multiplies it again.
-		curScore *= PersistValues.ScoreMultiplier;
+		// The score multiplier is already in each gain (addScore).
 		UserStat.MaxScore += curScore;
 		UserStat.MaxScorePerRun = curScore;
 		

@@ -12,19 +12,30 @@ public class MissionTest : GameTest
 		Host.Wait(0.5f);
 	}
 
+	// The score gained in the next 3 s of running.
+	static int Gained()
+	{
+		int score = Control.CurScore;
+		Host.Wait(3);
+		return Control.CurScore - score;
+	}
+
 	[Fact]
-	public void EachCompletedMissionRaisesTheMultiplierOnceAndTheScoreIsMultiplied()
+	public void EachCompletedMissionRaisesTheMultiplierOnceAndTheScoreIsMultipliedOnce()
 	{
 		Run();
+		int gained = Gained();
 		RunEndingAt(300);
 		Assert.Equal(1, PersistValues.mission10001.Complete);
 		Assert.Equal(2, PersistValues.ScoreMultiplier);
+		int total = UserStat.MaxScore;
 
 		Host.Tap("FailPanel", "RunAgain");
 		Until(() => Z > 11);
+		Assert.InRange(Gained(), 1.5 * gained, 2.5 * gained);
 		RunEndingAt(300);
 		Assert.Equal(2, PersistValues.ScoreMultiplier);
-		Assert.Equal(2 * int.Parse(Text("FailPanel/Score")), Control.CurScore);
+		Assert.Equal(total + int.Parse(Text("FailPanel/Score")), UserStat.MaxScore);
 	}
 
 	[Fact]
