@@ -741,8 +741,9 @@ public class player : MonoBehaviour
 
 	public void ActiveAcceleration ()
 	{
-		// The current speed is saved first, so it can be restored when the boost runs out.
-		preSpeed = speed;
+		// The speed from before the boost is saved, so it can be restored when the boost runs out.
+		if (!ifSkill4)
+			preSpeed = speed;
 		buttoncontrol.self.setSkill4();
 		ifSkill4 = true;
 		skill4Time = buttoncontrol.self.AccelerationLastTime;

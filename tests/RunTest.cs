@@ -110,6 +110,10 @@ public class RunTest : GameTest
 		Host.Wait(1);
 		Assert.Equal(20f, player.self.GetSpeed());
 		Assert.True(Control.getskill4());
+		GameObject second = Lay("scene1_road", Z + 2).GetComponent<ObjectUtil>().accelerationSkill;
+		second.SetActiveRecursively(true);
+		Host.Wait(0.5f);
+		Assert.False(second.active);
 		Until(() => player.self.transform.eulerAngles.y > 260, 3);
 		Until(() => player.self.GetSpeed() == 5.5f, 12);
 		Assert.False(Control.getskill4());
