@@ -22,7 +22,7 @@ public class MissionSet : MonoBehaviour
 		} else {
 			// The slider uses the target count as its number of steps.
 			missionProgress.numberOfSteps = _mission.Progress;
-			missionProgress.sliderValue = _mission.CurrentProgress;
+			missionProgress.sliderValue = (float)_mission.CurrentProgress / _mission.Progress;
 		}
 		
 	}

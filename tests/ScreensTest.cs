@@ -33,7 +33,7 @@ public class ScreensTest : GameTest
 		Assert.False(Shown("MissionPanel/mission10001/Progress"));
 		Assert.False(Shown("MissionPanel/mission10002/Complete"));
 		UISlider slider = Obj("MissionPanel/mission10029/Progress").GetComponent<UISlider>();
-		Assert.Equal(2f, slider.sliderValue);
+		Assert.Equal(0.5f, slider.sliderValue);
 		Assert.Equal(4, slider.numberOfSteps);
 		Host.Tap("MissionPanel", "MainMenu");
 		Assert.True(Shown("MainPanel/Play"));
