@@ -70,6 +70,7 @@ public class RevivePanel : MonoBehaviour
 		else
 		{
 			PersistValues.addGold(-PersistValues.RemoveCardPrice);
+			removeButton.gameObject.SetActiveRecursively(false);
 			
 			// Half the time the first card is hidden, otherwise the third; the middle one is never
 			// hidden here.

@@ -89,15 +89,18 @@ public class DeathTest : GameTest
 	[Fact]
 	public void GoldRemovesALosingCardAndGemsContinue()
 	{
-		Prefs("item_gold", 250);
+		Prefs("item_gold", 150);
 		Prefs("item_diamond", 5);
 		DieWithoutLife();
 		Host.Tap("RevivePanel", "ClickRemoveCard");
-		Assert.Equal(50, PersistValues.getGold());
+		Assert.Equal("50", Text("Dialogs/NoMoney/Shortfall"));
+		PersistValues.addGold(300);
+		Host.Tap("RevivePanel", "ClickRemoveCard");
+		Assert.Equal(250, PersistValues.getGold());
 		Assert.True(Shown("RevivePanel/Card2"));
 		Assert.NotEqual(Shown("RevivePanel/Card1"), Shown("RevivePanel/Card3"));
-		Host.Tap("RevivePanel", "ClickRemoveCard");
-		Assert.Equal("150", Text("Dialogs/NoMoney/Shortfall"));
+		Assert.Throws<System.ArgumentException>(() => Host.Tap("RevivePanel", "ClickRemoveCard"));
+		Assert.Equal(250, PersistValues.getGold());
 		Host.Tap("RevivePanel", "ClickContinue");
 		Assert.Equal(0, PersistValues.getDiamond());
 		Assert.False(Shown("RevivePanel"));
