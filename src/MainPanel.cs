@@ -81,7 +81,7 @@ public class MainPanel : MonoBehaviour
 		}
 		
 		factor = 0f;
-		while (factor <= 1f) {
+		while (factor < 1f) {
 			factor += Time.deltaTime * 5f;
 			if (factor > 1f) {
 				factor = 1f;
