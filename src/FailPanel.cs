@@ -9,10 +9,6 @@ public class FailPanel : MonoBehaviour
 	public UILabel distanceLabel;
 	public UILabel scoreLabel;
 	
-	public FailPanel ()
-	{
-	}
-	
 	void RunAgain ()
 	{
 		buttoncontrol.self.runAgain ();

@@ -5,10 +5,6 @@ public class FreePanel : MonoBehaviour
 	public GameObject registerArea;
 	public GameObject moreCoinObj;
 	
-	public FreePanel ()
-	{
-	}
-	
 	void Register ()
 	{
 		if (PlayerPrefs.HasKey ("UserName")) {

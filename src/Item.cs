@@ -17,10 +17,6 @@ public class Item
 		}
 	}
 	
-	public Item ()
-	{
-	}
-	
 	public string Id {
 		get {
 			return id;

@@ -10,10 +10,6 @@ public class MainPanel : MonoBehaviour
 	public Transform missionButton;
 	public Transform statsButton;
 	
-	public MainPanel ()
-	{
-	}
-	
 	void ShowStore ()
 	{
 		gameObject.SetActiveRecursively (false);

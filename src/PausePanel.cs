@@ -5,11 +5,6 @@ public class PausePanel : MonoBehaviour
 	public UILabel distanceLabel;
 	public UILabel scoreLabel;
 	
-	public PausePanel ()
-	{
-		
-	}
-	
 	void NewGame ()
 	{
 		buttoncontrol.self.NewGame ();

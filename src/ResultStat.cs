@@ -10,10 +10,6 @@ public class ResultStat : MonoBehaviour
 	public UILabel distanceLabel;
 	public UILabel scoreLabel;
 	
-	public ResultStat ()
-	{
-	}
-	
 	void OnEnable ()
 	{
 	}
