@@ -4,6 +4,6 @@ public class NpcRunAnimation : MonoBehaviour {
 	// Use this for initialization
 	void Awake ()
 	{
-        animation["run"].speed = (float)Random.Range(0.8f, 1.3f);
+        animation["run"].speed = Random.Range(0.8f, 1.3f);
 	}
 }
