@@ -36,8 +36,8 @@ public class SubmitData : MonoBehaviour
 		form.AddField("MostCoinsOneGame", UserStat.MaxCoinPerRun);
 		form.AddField("LongestDistance", UserStat.MaxDistancePerRun);
        	form.AddField("HighestScore", UserStat.MaxScorePerRun);
-       	form.AddField("TotalCoinsGet", UserStat.MaxCoin);
-       	form.AddField("TotalDistance", UserStat.MaxDistance);
+       	form.AddField("TotalCoinsGet", UserStat.TotalCoin);
+       	form.AddField("TotalDistance", UserStat.TotalDistance);
         WWW www = new WWW(runDataURL, form);
         yield return www;
         

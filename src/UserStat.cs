@@ -15,7 +15,7 @@ public class UserStat {
 		}
 	}
 	
-	public static int MaxScore {
+	public static int TotalScore {
 		get {
 			return PlayerPrefs.GetInt("userMaxScore",0);
 		}
@@ -24,7 +24,7 @@ public class UserStat {
 		}
 	}
 	
-	public static int MaxDistance {
+	public static int TotalDistance {
 		get {
 			return PlayerPrefs.GetInt("userMaxDistance",0);
 		}
@@ -33,7 +33,7 @@ public class UserStat {
 		}
 	}
 	
-	public static int MaxCoin {
+	public static int TotalCoin {
 		get {
 			return PlayerPrefs.GetInt("userMaxCoin",0);
 		}

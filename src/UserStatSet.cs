@@ -15,9 +15,9 @@ public class UserStatSet : MonoBehaviour {
 	public UILabel maxScorePerRunLabel;
 	
 	void OnEnable() {
-		maxCoinLabel.text = "Total Coin : "+UserStat.MaxCoin;
-		maxDistanceLabel.text = "Total Distance : "+UserStat.MaxDistance;
-		maxScoreLabel.text = "Total Score : "+UserStat.MaxScore;
+		maxCoinLabel.text = "Total Coin : "+UserStat.TotalCoin;
+		maxDistanceLabel.text = "Total Distance : "+UserStat.TotalDistance;
+		maxScoreLabel.text = "Total Score : "+UserStat.TotalScore;
 		playTimeLabel.text = "Play Times : "+UserStat.GameTime;
 		
 		// The per-run values are the best single run.

@@ -418,14 +418,14 @@ public class buttoncontrol : MonoBehaviour
 	}
 	
 	private void StatResult() {
-		UserStat.MaxCoin += curCoin;
+		UserStat.TotalCoin += curCoin;
 		UserStat.MaxCoinPerRun = curCoin;
 		
 		// The score multiplier is already in each gain (addScore).
-		UserStat.MaxScore += curScore;
+		UserStat.TotalScore += curScore;
 		UserStat.MaxScorePerRun = curScore;
 		
-		UserStat.MaxDistance += curDistance;
+		UserStat.TotalDistance += curDistance;
 		UserStat.MaxDistancePerRun = curDistance;
 		
 		UserStat.GameTime ++;

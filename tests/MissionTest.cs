@@ -28,14 +28,14 @@ public class MissionTest : GameTest
 		RunEndingAt(300);
 		Assert.Equal(1, PersistValues.mission10001.Complete);
 		Assert.Equal(2, PersistValues.ScoreMultiplier);
-		int total = UserStat.MaxScore;
+		int total = UserStat.TotalScore;
 
 		Host.Tap("FailPanel", "RunAgain");
 		Until(() => Z > 11);
 		Assert.InRange(Gained(), 1.5 * gained, 2.5 * gained);
 		RunEndingAt(300);
 		Assert.Equal(2, PersistValues.ScoreMultiplier);
-		Assert.Equal(total + int.Parse(Text("FailPanel/Score")), UserStat.MaxScore);
+		Assert.Equal(total + int.Parse(Text("FailPanel/Score")), UserStat.TotalScore);
 	}
 
 	[Fact]
