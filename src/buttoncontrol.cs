@@ -65,10 +65,10 @@ public class buttoncontrol : MonoBehaviour
 	private float accelerationLastTime = 9.0f;
 	
 	//record item duration
-	private float skill1time1;
-	private float skill1time2;
-	private float skill1time3;
-	private float skill1time4;
+	private float skill1EndTime;
+	private float skill2EndTime;
+	private float skill3EndTime;
+	private float skill4EndTime;
 	
 	public int speed = 6;
 	
@@ -181,20 +181,20 @@ public class buttoncontrol : MonoBehaviour
 		}
 		// Power-ups expire by comparing stored end times with Time.time each frame.
 		if (ifskill2) {
-			if (skill1time2 <= Time.time) {
+			if (skill2EndTime <= Time.time) {
 				ifskill2 = false;
 				player.magnet = false;
 			}
 		}
 		if (ifskill3) {
-			if (skill1time3 <= Time.time) {
+			if (skill3EndTime <= Time.time) {
 				ifskill3 = false;
 				ObjectPool.self.bridgeDelegate(false);
 				showBridge = false;
 			}
 		}
 		if (ifskill4) {
-			if (skill1time4 <= Time.time) {
+			if (skill4EndTime <= Time.time) {
 				ifskill4 = false;
 				ObjectPool.self.bridgeDelegate(false);
 				showBridge = false;
@@ -593,13 +593,13 @@ public class buttoncontrol : MonoBehaviour
 	public void setSkill2()
 	{
 		ifskill2 = true;
-		skill1time2 = Time.time + MagnetLastTime;
+		skill2EndTime = Time.time + MagnetLastTime;
 		player.magnet = true;
 	}
 	public void setSkill3()
 	{
 		ifskill3 = true;
-		skill1time3 = Time.time + InvincibleLastTime;
+		skill3EndTime = Time.time + InvincibleLastTime;
 		ObjectPool.self.bridgeDelegate(true);
 		showBridge = true;
 		canPause = false;
@@ -607,7 +607,7 @@ public class buttoncontrol : MonoBehaviour
 	public void setSkill4()
 	{
 		ifskill4 = true;
-		skill1time4 = Time.time + AccelerationLastTime;
+		skill4EndTime = Time.time + AccelerationLastTime;
 		ObjectPool.self.bridgeDelegate(true);
 		showBridge = true;
 		canPause = false;
